@@ -36,7 +36,7 @@ public class BoatAi : MonoBehaviour {
 	{
 	}
 	
-	void Died()
+	void Die()
 	{
 	}
 }

@@ -190,8 +190,8 @@ public class FishAi : MonoBehaviour {
 					break;
 				}
 
-				// Compares the max HP stat, not current HP.
-				if( stat.hp < 10.0f)
+				// Flees once its current HP falls below 10.
+				if( stat.currentHp < 10.0f)
 				{
 					StopAllCoroutines();
 					StartCoroutine( "IEnum_fleeMove");

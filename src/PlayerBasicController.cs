@@ -18,6 +18,7 @@ public class PlayerBasicController : MonoBehaviour
 	public AudioClip[] audio_bites;
 
 	private bool isEatting;
+	private float bestScoreBeforeRun;
 
 
 
@@ -26,6 +27,17 @@ public class PlayerBasicController : MonoBehaviour
 	void Awake () 
 	{
 		stat = GetComponent<BasicStat>();
+		// The player swims with the shark's stats from the lobby.
+		stat.hp = UserShark.instance.hp;
+		stat.stamina = UserShark.instance.stamina;
+		stat.speed = UserShark.instance.speed;
+		stat.dex = UserShark.instance.dex;
+		stat.attackPower = UserShark.instance.attackPower;
+		stat.mass = UserShark.instance.mass;
+		stat.minDepth = UserShark.instance.minDepth;
+		stat.maxDepth = UserShark.instance.maxDepth;
+		stat.currentHp = stat.hp;
+		rigidbody.mass = stat.mass;
 		movement = GetComponent<PlayerMovementController>();
 		slider_hp = GameObject.Find( "slder_hp").GetComponent<UISlider>();
 		slider_stamina = GameObject.Find( "slider_stamina").GetComponent<UISlider>();
@@ -37,6 +49,8 @@ public class PlayerBasicController : MonoBehaviour
 	}
 	void Start () 
 	{
+		// Eating saves a beaten best at once, so the game over compares with the best this run began with.
+		bestScoreBeforeRun = UserShark.instance.bestScore;
 		StartCoroutine( "IEnum_updateHp");	
 		StartCoroutine( "IEnum_updateStamina");	
 		StartCoroutine( "IEnum_checkDepth");	
@@ -148,7 +162,7 @@ public class PlayerBasicController : MonoBehaviour
 		if( movement.isAlive)
 		{
 			// Only a new best score offers the world ranking; otherwise OK returns to the lobby.
-			if( UserShark.instance.bestScore < UserShark.instance.currentScore)
+			if( bestScoreBeforeRun < UserShark.instance.currentScore)
 			{
 				UserShark.instance.bestScore = UserShark.instance.currentScore;
 				UserShark.instance.Save();
@@ -158,14 +172,14 @@ public class PlayerBasicController : MonoBehaviour
 				string line3 = "You break your best. Do you want to Check your world ranking?";
 
 				JPopup.instance.ShowPopupYesNo( "Game Over", line1 + "\n" +  line2 + "\n" + line3, 
-				                               _OnClickYesFunc:()=>
+				                               Action_yes:()=>
 				{
 					print( "todo - 월드랭킹확인");
 					JGoogleNative j_googleNative = GameObject.Find( "0_JNative").GetComponent<JGoogleNative>();
 					j_googleNative.OnClick_ranking();
 					
 				}, 
-				                               _OnClickNoFunc:()=>
+				                               Action_no:()=>
 				{
 					// 로비로 처음으로 돌아감..
 					UserBase.instance.LoadLevel("2_lobby");
@@ -177,7 +191,7 @@ public class PlayerBasicController : MonoBehaviour
 				string line2 = "Your Best : " + UserShark.instance.bestScore;
 
 				JPopup.instance.ShowPopupOk( "Game Over", line1 + "\n" +  line2,
-				                            _OnClickOkFunc:()=>
+				                            Action_yes:()=>
 				{
 					// 로비로 처음으로 돌아감..
 					UserBase.instance.LoadLevel("2_lobby");

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public static class JDebug {
+	public static void Log(Object context, string message) {
+		Debug.Log(message, context);
+	}
+}

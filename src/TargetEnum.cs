@@ -1,0 +1,4 @@
+/// <summary>
+/// What a CameraControl's step value drives.
+/// </summary>
+public enum TargetEnum { Distance }
