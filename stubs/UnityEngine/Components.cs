@@ -19,7 +19,13 @@ namespace UnityEngine {
 		public bool isTrigger;
 		public float radius = 0.5f;
 		internal Rigidbody attachedRigidbody {
-			get { for (var t = transform; t != null; t = t.parent) if (t.GetComponent<Rigidbody>() != null) return t.GetComponent<Rigidbody>(); return null; }
+			get {
+				for (var t = transform; t != null; t = t.parent) {
+					var body = t.GetComponent<Rigidbody>();
+					if (body != null) return body;
+				}
+				return null;
+			}
 		}
 	}
 
@@ -81,9 +87,10 @@ namespace UnityEngine {
 					if (!touching.Contains(pair)) entered.Add(pair);
 				}
 			touching = now;
+			// Destroy waits for the frame's end, so both sides are still there for both messages.
 			foreach (var pair in entered) {
-				if (pair.Item1 && pair.Item2) Engine.Send(pair.Item1.gameObject, "OnTriggerEnter", false, pair.Item2);
-				if (pair.Item1 && pair.Item2) Engine.Send(pair.Item2.gameObject, "OnTriggerEnter", false, pair.Item1);
+				Engine.Send(pair.Item1.gameObject, "OnTriggerEnter", false, pair.Item2);
+				Engine.Send(pair.Item2.gameObject, "OnTriggerEnter", false, pair.Item1);
 			}
 		}
 	}
