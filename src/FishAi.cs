@@ -115,6 +115,7 @@ public class FishAi : MonoBehaviour {
 	IEnumerator IEnum_freeMove()
 	{
 	
+		state = State.FreeMove;
 		// Free movement owns the danger check, so every return to roaming restarts it.
 		StartCoroutine( "IEnum_checkDanger");
 

@@ -82,6 +82,6 @@ public class JInput_panning : MonoBehaviour {
 		// of the target.
 		camera.transform.position += -camera.transform.right * x - camera.transform.up * y;
 		
-		target.transform.position += -camera.transform.right * x - target.transform.up * y;
+		target.transform.position += -camera.transform.right * x - camera.transform.up * y;
 	}
 }

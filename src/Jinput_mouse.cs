@@ -25,15 +25,14 @@ public class Jinput_mouse : MonoBehaviour {
 			}
 			if(Input.GetMouseButton(0))
 			{
-				// Dividing by timeScale keeps the smoothing rate when time is slowed; a timeScale
-				// of 0 divides by zero.
-				dummyPos = Vector2.Lerp(dummyPos, Input.mousePosition, Time.deltaTime * mouseDelta_damping/Time.timeScale);
+				// Unscaled time keeps the smoothing rate when time is slowed or paused.
+				dummyPos = Vector2.Lerp(dummyPos, Input.mousePosition, Time.unscaledDeltaTime * mouseDelta_damping);
 				delta_forMouseButton1 = (Input.mousePosition - dummyPos) * 0.01f;
 			}
 			if(delta_forMouseButton1.magnitude > 0)
 			{
 				// After release the delta decays toward zero, giving the camera some inertia.
-				delta_forMouseButton1 = Vector3.Lerp(delta_forMouseButton1, Vector3.zero, Time.deltaTime*mouseDelta_damping/Time.timeScale);
+				delta_forMouseButton1 = Vector3.Lerp(delta_forMouseButton1, Vector3.zero, Time.unscaledDeltaTime*mouseDelta_damping);
 			}
 			
 			if(Input.GetMouseButtonDown(2))

@@ -13,7 +13,7 @@ public class Jinput_touch : MonoBehaviour {
 		Wating
 	}
 	
-	Phase phase;
+	Phase phase = Phase.Wating;
 	public Transform dummy_forTouch1;
 	public Transform dummy_forTouch2;
 	public float deltaPos_damping = 10.0f;

@@ -18,6 +18,8 @@ public class PlayerBasicController : MonoBehaviour
 	public AudioClip[] audio_bites;
 
 	private bool isEatting;
+	private GameObject eattingPrey;
+	private float energy;
 	private float bestScoreBeforeRun;
 
 
@@ -75,9 +77,11 @@ public class PlayerBasicController : MonoBehaviour
 	{
 		isEatting = true;
 		
-		// A new meal restarts the routine; the earlier victim stays attached and is never
-		// destroyed.
+		// A new meal restarts the routine; the earlier victim is finished at once and its
+		// remaining healing carries over.
 		StopCoroutine( "IEum_eat");
+		if( eattingPrey != null && eattingPrey != go)
+			Destroy( eattingPrey);
 		StartCoroutine( "IEum_eat", go);
 		
 		StopCoroutine( "IEum_playEatSound");
@@ -100,6 +104,7 @@ public class PlayerBasicController : MonoBehaviour
 
 
 		// Moves the victim to the player's root and sets it at the mouth position.
+		eattingPrey = go;
 		go.transform.parent = transform.root;
 		go.transform.localPosition = pos_mouth.localPosition;
 		go.transform.localRotation = pos_mouth.localRotation;
@@ -108,7 +113,7 @@ public class PlayerBasicController : MonoBehaviour
 
 		// Heals 1 HP per 0.3 seconds while under max; for example 100 HP prey gives 30 ticks,
 		// about 9 seconds.
-		float energy = go.GetComponent<BasicStat>().hp * 0.3f;
+		energy += go.GetComponent<BasicStat>().hp * 0.3f;
 		while( energy > 0)
 		{
 			energy -= 1;

@@ -28,6 +28,7 @@ public class PlayerEffectController : MonoBehaviour
 				audio.clip = audio_land;
 				audio.Play();
 			}
+			ptc_waterDust.gameObject.SetActive( false);
 		}
 		else
 		{

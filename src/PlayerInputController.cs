@@ -19,10 +19,7 @@ public class PlayerInputController : MonoBehaviour
 		// NGUI press events on the button drive the same Accel and Decel as the Space key.
 		UIEventListener.Get( btn_accel.gameObject).onPress += Onpress_accel;
 	}
-	/// <summary>
-	/// Unity looks for the exact name OnDisable, so it never calls this method.
-	/// </summary>
-	void OnDisabe()
+	void OnDestroy()
 	{
 		UIEventListener.Get( btn_accel.gameObject).onPress -= Onpress_accel;
 	}

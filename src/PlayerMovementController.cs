@@ -199,7 +199,7 @@ public class PlayerMovementController : MonoBehaviour {
 	
 	IEnumerator IEnum_decel () {
 		while (currentSpeed > stat.speed) {
-			currentSpeed -= Time.deltaTime * 1500f;
+			currentSpeed = Mathf.Max( currentSpeed - Time.deltaTime * 1500f, stat.speed);
 			cam.fieldOfView = Mathf.Lerp( cam.fieldOfView, 60f, Time.deltaTime * 1f);
 			yield return null;
 		}

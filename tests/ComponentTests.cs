@@ -53,6 +53,11 @@ public class ComponentTests : World
 		Mouse(200, 10, false);
 		Run(0.2f);
 		Assert.True(mouse.delta_forMouseButton1.magnitude < 0.01f);
+		// Paused, with time scale zero, a drag still gives a delta.
+		Time.timeScale = 0;
+		Mouse(10, 10, true);
+		Mouse(200, 10, true);
+		Assert.True(mouse.delta_forMouseButton1.x > 0.1f);
 	}
 
 	static Jinput_touch Touch(DeviceType device)
@@ -84,6 +89,13 @@ public class ComponentTests : World
 		Assert.True(touch.deltaPos_forTwoTouch.x > 0);
 		Fingers(50, 450);
 		Assert.True(touch.deltaDistacne_forTwoTouch > 0);
+	}
+
+	[Fact]
+	public void J26_AFingerAlreadyDownWhenItStartsGivesNoDelta()
+	{
+		Input.touches.Add(new UnityEngine.Touch(new Vector2(300, 100)));
+		Assert.Equal(0, Touch(DeviceType.Handheld).deltaPos_forOneTouch.x);
 	}
 
 	[Fact]

@@ -98,6 +98,21 @@ public class PlayerTests : World
 	}
 
 	[Fact]
+	public void J7_ASecondMealFinishesTheFirstPreyAndKeepsItsHealing()
+	{
+		var player = Game();
+		var stat = player.GetComponent<BasicStat>();
+		stat.currentHp = 50;
+		var first = Spawn(0, Mouth());
+		first.GetComponent<BasicStat>().hp = 100;
+		Run(0.1f);
+		Spawn(0, Mouth());
+		Run(3);
+		Assert.True(first == null);
+		Assert.True(stat.currentHp > 55);
+	}
+
+	[Fact]
 	public void J7_DestroyingAnAttackableObjectScores()
 	{
 		Game();
@@ -158,6 +173,22 @@ public class PlayerTests : World
 		Run(1.1f);
 		Assert.True(movement.currentSpeed <= 1500);
 		Assert.True(cam.fieldOfView < wide - 10);
+	}
+
+	[Fact]
+	public void J8_DecelStopsAtASmallBaseSpeed()
+	{
+		var player = Game(spawner =>
+		{
+			spawner.maxObjCount = 0;
+			Find("player").GetComponent<BasicStat>().speed = 10;
+		});
+		var movement = player.GetComponent<PlayerMovementController>();
+		movement.Accel();
+		Run(0.1f);
+		movement.Decel();
+		Run(0.1f);
+		Assert.Equal(10, movement.currentSpeed);
 	}
 
 	[Fact]

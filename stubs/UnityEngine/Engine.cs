@@ -60,6 +60,7 @@ namespace UnityEngine {
 		public static void Step() {
 			Time.frameCount++;
 			Time.deltaTime = frameTime * Time.timeScale;
+			Time.unscaledDeltaTime = frameTime;
 			clock += Time.deltaTime;
 			Time.time = (float)clock;
 			var live = Live().Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<MonoBehaviour>().ToArray();
@@ -178,7 +179,7 @@ namespace UnityEngine {
 	}
 
 	public static class Time {
-		public static float deltaTime = 0.02f, time, timeScale = 1;
+		public static float deltaTime = 0.02f, unscaledDeltaTime = 0.02f, time, timeScale = 1;
 		public static int frameCount;
 	}
 
