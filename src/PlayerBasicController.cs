@@ -77,11 +77,13 @@ public class PlayerBasicController : MonoBehaviour
 	{
 		isEatting = true;
 		
-		// A new meal restarts the routine; the earlier victim is finished at once and its
-		// remaining healing carries over.
+		// A new meal restarts the routine; an earlier victim still at the mouth is finished at
+		// once and its remaining healing carries over.
 		StopCoroutine( "IEum_eat");
 		if( eattingPrey != null && eattingPrey != go)
 			Destroy( eattingPrey);
+		else
+			energy = 0;
 		StartCoroutine( "IEum_eat", go);
 		
 		StopCoroutine( "IEum_playEatSound");
