@@ -79,18 +79,18 @@ public class PlayerBasicController : MonoBehaviour
 		
 		// A new meal restarts the routine; an earlier victim still at the mouth is finished at
 		// once and its remaining healing carries over.
-		StopCoroutine( "IEum_eat");
+		StopCoroutine( "IEnum_eat");
 		if( eattingPrey != null && eattingPrey != go)
 			Destroy( eattingPrey);
 		else
 			energy = 0;
-		StartCoroutine( "IEum_eat", go);
+		StartCoroutine( "IEnum_eat", go);
 		
-		StopCoroutine( "IEum_playEatSound");
-		StartCoroutine( "IEum_playEatSound");
+		StopCoroutine( "IEnum_playEatSound");
+		StartCoroutine( "IEnum_playEatSound");
 	}
 
-	IEnumerator IEum_eat(GameObject go)
+	IEnumerator IEnum_eat(GameObject go)
 	{
 		var message2 = "You killed [99ff00]" + go.GetComponent<BasicStat>().objName + "[-]. \n+" + go.GetComponent<BasicStat>().expPoint + " Points";
 		JUi.instance.PopInGameMessage2_upper( message2, 3);
@@ -129,7 +129,7 @@ public class PlayerBasicController : MonoBehaviour
 		Destroy( go);
 	}
 
-	IEnumerator IEum_playEatSound()
+	IEnumerator IEnum_playEatSound()
 	{
 		while(  isEatting)
 		{
