@@ -307,10 +307,10 @@ public class FishAi : MonoBehaviour {
 			
 			
 			// 속도에 따른 애니메이션 속도 컨트롤
-			float speedRadio = (speed - normalSpeedForce) / normalSpeedForce;
+			float speedRatio = (speed - normalSpeedForce) / normalSpeedForce;
 			// Animation speed equals speed over base, for example speed 30 at base 20 plays at
 			// 1.5.
-			ani[ swimAniName].speed = (speedRadio + 1.0f);
+			ani[ swimAniName].speed = (speedRatio + 1.0f);
 			
 		}
 	}

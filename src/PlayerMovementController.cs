@@ -111,9 +111,9 @@ public class PlayerMovementController : MonoBehaviour {
 
 			// Fraction above base speed. With speed 10 and currentSpeed 20 this is 1, so the swim
 			// animation plays at 2x.
-			float temp_prob = (currentSpeed - stat.speed) / stat.speed;
+			float speedRatio = (currentSpeed - stat.speed) / stat.speed;
 			
-			ani["Quick Swim"].speed = temp_prob + 1f;
+			ani["Quick Swim"].speed = speedRatio + 1f;
 			
 			// Refills at 3 per second only while not boosting, and boosting drains 6 per second.
 			if (isAccel == false) {
